@@ -636,7 +636,7 @@ namespace TFSRequestManager
                         TfsActiveRequestsDataGridView.AutoGenerateColumns = true;
 
                         // Longest-running requests come first.
-                        this.TfsAdministrationBindingSource.DataSource = messages.OrderByDescending(request => request.ExecutionTime);
+                        this.TfsAdministrationBindingSource.DataSource = messages.OrderByDescending(request => request.ExecutionTime).ToList();
 
                         TfsActiveRequestsDataGridView.DataSource = this.TfsAdministrationBindingSource;
 
