@@ -1,0 +1,2 @@
+// Forms, the clipboard and the settings are shared by the whole process.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
