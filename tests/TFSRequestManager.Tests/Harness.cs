@@ -41,6 +41,12 @@ namespace TFSRequestManager.Tests
   </TeamFoundationServiceHostActivity>
 </QueryActiveRequestsResult>";
 
+        static Harness()
+        {
+            // As Program.Main does before the first form is made.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
+
         public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -119,10 +125,16 @@ namespace TFSRequestManager.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
+                    // Stopped while a dialog is handled, so that a nested dialog is left to the
+                    // handler's own WhileModal.
+                    timer.Stop();
+
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal && form.Visible && seen.Add(form)).ToList())
                     {
                         onModal(form);
                     }
+
+                    timer.Start();
                 };
                 timer.Start();
                 action();
