@@ -106,7 +106,7 @@ namespace TFSRequestManager.Tests
             List<string> captions = Harness.Answering(DialogResult.OK, this.TimedPoll);
 
             Assert.Empty(captions);
-            Assert.Equal(1, this.Notifications.Count);
+            Assert.Single(this.Notifications);
             Assert.StartsWith("Error Occurred: Message: ", this.Notifications.GetValues(0).Single());
         }
 
@@ -137,7 +137,7 @@ namespace TFSRequestManager.Tests
             Assert.True(show.Enabled && clear.Enabled);
 
             clear.PerformClick();
-            Assert.Equal(0, this.Notifications.Count);
+            Assert.Empty(this.Notifications);
             Assert.False(Harness.Get<ToolStripSplitButton>(this._form, "notificationsToolStripSplitButton").Visible);
             Assert.False(Harness.Get<NotifyIcon>(this._form, "TrayNotifyIcon").Visible);
 
