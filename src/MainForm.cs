@@ -256,8 +256,9 @@ namespace TFSRequestManager
                 // slow poll on the UI thread.
                 this._pollingTimer.Stop();
 
-                // With a refresh interval of 5, ticks at counts 0 to 4 stretch the chart and the
-                // tick at count 5 polls and resets, so a poll happens every sixth tick.
+                // With a refresh interval of 5, ticks 1 to 4 stretch the chart and the fifth tick
+                // polls and resets, so a poll happens every fifth tick.
+                _currentIntervalValue++;
                 if (_currentIntervalValue >= _refreshIntervalInSeconds)
                 {
                     this.PopulateActiveRequests(false);
@@ -268,7 +269,6 @@ namespace TFSRequestManager
                     // Between polls the last value is repeated, so the chart advances one sample
                     // per second whatever the refresh interval is.
                     this.StretchLastSample();
-                    _currentIntervalValue++;
                 }
             }
             finally

@@ -35,13 +35,18 @@ namespace TFSRequestManager.Tests
             get { return Harness.Get<NameValueCollection>(this._form, "_notifications"); }
         }
 
+        private void Tick()
+        {
+            Harness.Call(this._form, "OnTimedEvent", null, EventArgs.Empty);
+        }
+
         /// <summary>
-        /// The timer's tick when the interval has run out, which polls.
+        /// The fifth tick after the last poll, which polls.
         /// </summary>
         private void TimedPoll()
         {
-            Harness.Set(this._form, "_currentIntervalValue", 5);
-            Harness.Call(this._form, "OnTimedEvent", null, EventArgs.Empty);
+            Harness.Set(this._form, "_currentIntervalValue", 4);
+            this.Tick();
         }
 
         private List<PerfSample> PlottedSamples()
@@ -59,6 +64,21 @@ namespace TFSRequestManager.Tests
             Assert.False(Harness.Get<Label>(this._form, "GraphInstructionsLabel").Visible);
             Assert.Equal(301, this.PlottedSamples().Count);
 
+            // Ticks 1 to 4 repeat the last value one sample further on; tick 5 polls.
+            BindingSource listed = Harness.Get<BindingSource>(this._form, "TfsAdministrationBindingSource");
+            for (int tick = 1; tick < 5; tick++)
+            {
+                PerfSample last = this.PlottedSamples().Last();
+                this.Tick();
+                Assert.Null(listed.DataSource);
+                Assert.Equal(301, this.PlottedSamples().Count);
+                Assert.Equal(last.SampleNumber + 1, this.PlottedSamples().Last().SampleNumber);
+                Assert.Equal(last.AvgExecutionTime, this.PlottedSamples().Last().AvgExecutionTime);
+            }
+
+            this.Tick();
+            Assert.Equal(3, ((List<ActiveRequest>)listed.DataSource).Count);
+
             Func<double[], double> max = values => values.Max();
             Func<double[], double> median = values => values.OrderBy(value => value).ElementAt(1);
             Func<double[], double> sampleStandardDeviation = values => Math.Sqrt(values.Sum(value => Math.Pow(value - values.Average(), 2)) / 2);
@@ -69,19 +89,11 @@ namespace TFSRequestManager.Tests
                 Properties.Settings.Default["ExecutionThresholdType"] = statistic.Item1;
                 this.TimedPoll();
 
-                double[] seconds = ((List<ActiveRequest>)Harness.Get<BindingSource>(this._form, "TfsAdministrationBindingSource").DataSource).Select(request => (double)(request.ExecutionTime / 1000)).ToArray();
+                double[] seconds = ((List<ActiveRequest>)listed.DataSource).Select(request => (double)(request.ExecutionTime / 1000)).ToArray();
                 Assert.Equal(3, seconds.Distinct().Count());
                 Assert.Equal(Math.Round(statistic.Item3(seconds), MidpointRounding.AwayFromZero), this.PlottedSamples().Last().AvgExecutionTime);
                 Assert.Equal("Plot Mode: " + statistic.Item2, Harness.Get<StatusStrip>(this._form, "RequestsStatusStrip").Items[2].Text);
             }
-
-            // Between polls each tick repeats the last value one sample further on.
-            PerfSample polled = this.PlottedSamples().Last();
-            Harness.Set(this._form, "_currentIntervalValue", 0);
-            Harness.Call(this._form, "OnTimedEvent", null, EventArgs.Empty);
-            Assert.Equal(301, this.PlottedSamples().Count);
-            Assert.Equal(polled.SampleNumber + 1, this.PlottedSamples().Last().SampleNumber);
-            Assert.Equal(polled.AvgExecutionTime, this.PlottedSamples().Last().AvgExecutionTime);
 
             Harness.Get<CheckBox>(this._form, "AutoRefreshCheckBox").Checked = false;
             Assert.Null(Harness.Get<System.Windows.Forms.Timer>(this._form, "_pollingTimer"));
