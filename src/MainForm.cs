@@ -548,6 +548,7 @@ namespace TFSRequestManager
                 // The grid is unbound and emptied first, so rows from the previous poll do not
                 // remain if a query throws.
                 TfsActiveRequestsDataGridView.DataSource = null;
+                this.TfsAdministrationBindingSource.DataSource = null;
 
                 TfsActiveRequestsDataGridView.Rows.Clear();
 

@@ -127,6 +127,21 @@ namespace TFSRequestManager.Tests
             Assert.EndsWith("ServerActivityStatusReason\tRemoteAddress", lines[0]);
             Assert.StartsWith("3\tQueryWorkItems\tu3\t", lines[1]);
             Assert.EndsWith("\trunning\t" + this._url, lines[1]);
+
+            // After a refresh that lists nothing, nothing is copied.
+            using (TFSRequestManager.TfsAdministration.AdministrationWebServiceSoapClient client = new TFSRequestManager.TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", this._url))
+            {
+                foreach (ActiveRequest request in this.Grid.Rows.Cast<DataGridViewRow>().Select(row => (ActiveRequest)row.DataBoundItem).ToList())
+                {
+                    client.CancelRequest(request.HostId, request.RequestId, "test");
+                }
+            }
+
+            Harness.Click(this._form, "RefreshButton");
+            Assert.Empty(this.Grid.Rows.Cast<DataGridViewRow>());
+            Clipboard.SetText("unchanged");
+            Harness.Get<ToolStripMenuItem>(this._form, "copyToClipboardToolStripMenuItem").PerformClick();
+            Assert.Equal("unchanged", Clipboard.GetText());
         }
     }
 }
