@@ -631,43 +631,43 @@ namespace TFSRequestManager
                             }
                         }
                     }
+                }
 
-                    if (messages.Count > 0)
+                if (messages.Count > 0)
+                {
+                    TfsActiveRequestsDataGridView.AutoGenerateColumns = true;
+
+                    // Longest-running requests come first.
+                    this.TfsAdministrationBindingSource.DataSource = messages.OrderByDescending(request => request.ExecutionTime).ToList();
+
+                    TfsActiveRequestsDataGridView.DataSource = this.TfsAdministrationBindingSource;
+
+                    TfsActiveRequestsDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                    TfsActiveRequestsDataGridView.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders;
+
+                    this.TfsActiveRequestsDataGridView.Columns["RequestInformation"].Visible = false;
+
+                    this.AddPerfSample(messages.ToArray());
+                }
+                else
+                {
+                    this.AddPerfSample(null);
+                }
+
+                DateTime now = DateTime.Now;
+                this.RequestsStatusStrip.Items[0].Text = string.Format(LAST_UPDATED_TEMPLATE, now.ToLongDateString(), now.ToLongTimeString());
+
+                if ((addedErrorNotification))
+                {
+                    this.notificationsToolStripSplitButton.Visible = true;
+
+                    // The balloon only appears when the icon becomes visible. While it stays
+                    // shown, new threshold hits only update the status strip button.
+                    if ((!TrayNotifyIcon.Visible))
                     {
-                        TfsActiveRequestsDataGridView.AutoGenerateColumns = true;
+                        TrayNotifyIcon.Visible = true;
 
-                        // Longest-running requests come first.
-                        this.TfsAdministrationBindingSource.DataSource = messages.OrderByDescending(request => request.ExecutionTime).ToList();
-
-                        TfsActiveRequestsDataGridView.DataSource = this.TfsAdministrationBindingSource;
-
-                        TfsActiveRequestsDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                        TfsActiveRequestsDataGridView.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders;
-
-                        this.TfsActiveRequestsDataGridView.Columns["RequestInformation"].Visible = false;
-
-                        this.AddPerfSample(messages.ToArray());
-                    }
-                    else
-                    {
-                        this.AddPerfSample(null);
-                    }
-
-                    DateTime now = DateTime.Now;
-                    this.RequestsStatusStrip.Items[0].Text = string.Format(LAST_UPDATED_TEMPLATE, now.ToLongDateString(), now.ToLongTimeString());
-
-                    if ((addedErrorNotification))
-                    {
-                        this.notificationsToolStripSplitButton.Visible = true;
-
-                        // The balloon only appears when the icon becomes visible. While it stays
-                        // shown, new threshold hits only update the status strip button.
-                        if ((!TrayNotifyIcon.Visible))
-                        {
-                            TrayNotifyIcon.Visible = true;
-
-                            TrayNotifyIcon.ShowBalloonTip(5000, "TFS Request Manager - Threshold Exceeded", "One or more notifications were added due to exceeding the execution time threshold.\r\nClick 'View Notifications' to view the notifications list.", ToolTipIcon.Warning);
-                        }
+                        TrayNotifyIcon.ShowBalloonTip(5000, "TFS Request Manager - Threshold Exceeded", "One or more notifications were added due to exceeding the execution time threshold.\r\nClick 'View Notifications' to view the notifications list.", ToolTipIcon.Warning);
                     }
                 }
             }

@@ -95,6 +95,15 @@ namespace TFSRequestManager.Tests
                 Assert.Equal("Plot Mode: " + statistic.Item2, Harness.Get<StatusStrip>(this._form, "RequestsStatusStrip").Items[2].Text);
             }
 
+            // A poll of two servers lists the requests of both and plots one sample.
+            AdministrationService second;
+            Properties.Settings.Default["RemoteAddresses"] = Properties.Settings.Default.RemoteAddresses + ";" + Harness.StartServer(out second);
+            long lastSampleNumber = this.PlottedSamples().Last().SampleNumber;
+            this.TimedPoll();
+            second.Dispose();
+            Assert.Equal(6, ((List<ActiveRequest>)listed.DataSource).Count);
+            Assert.Equal(lastSampleNumber + 1, this.PlottedSamples().Last().SampleNumber);
+
             Harness.Get<CheckBox>(this._form, "AutoRefreshCheckBox").Checked = false;
             Assert.Null(Harness.Get<System.Windows.Forms.Timer>(this._form, "_pollingTimer"));
             Assert.False(Harness.Get<Control>(this._form, "PerfChart").Visible);
