@@ -297,17 +297,25 @@ namespace TFSRequestManager
 				si.Verb = "runas";
 				p.StartInfo = si;
 				
-				if (p.Start())
+				try
 				{
-					// This blocks the UI thread until the editor is closed.
-					p.WaitForExit();
+					if (p.Start())
+					{
+						// This blocks the UI thread until the editor is closed.
+						p.WaitForExit();
 
-					MessageBox.Show("You must exit the application and launch it again for some modifications to the settings to take effect.", "Edit Settings", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+						MessageBox.Show("You must exit the application and launch it again for some modifications to the settings to take effect.", "Edit Settings", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
-					// Reload refreshes Settings.Default, but the interval, threshold and list size
-					// were copied into fields by InitializeForm and keep their old values until
-					// the application restarts.
-					TFSRequestManager.Properties.Settings.Default.Reload();
+						// Reload refreshes Settings.Default, but the interval, threshold and list size
+						// were copied into fields by InitializeForm and keep their old values until
+						// the application restarts.
+						TFSRequestManager.Properties.Settings.Default.Reload();
+					}
+				}
+				catch (Win32Exception ex)
+				{
+					// Start throws when the elevation prompt is declined or the editor is missing.
+					MessageBox.Show(String.Format("The settings file could not be opened:\r\n{0}", ex.Message), "Error Editing Settings", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 				}
 			}
 		}

@@ -28,6 +28,12 @@ namespace TFSRequestManager.Tests
                 // The program waited for the editor, and the reload read the file's value again.
                 Assert.Equal(Application.ExecutablePath + ".config", File.ReadAllText(opened).Trim());
                 Assert.Equal("Max", Properties.Settings.Default.ExecutionThresholdType);
+
+                // An editor that cannot be started is reported, and the program stays open.
+                File.Delete(editor);
+                Environment.SetEnvironmentVariable("PATH", folder);
+                Assert.Equal(new[] { "Error Editing Settings" }, Harness.Answering(DialogResult.OK, () => Harness.Click(form, "SettingsButton")));
+                Assert.True(form.Visible);
             }
             finally
             {
