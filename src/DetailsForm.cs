@@ -218,8 +218,10 @@ namespace TFSRequestManager
                     // endpoint configuration, but its address comes from RemoteAddress.
                     // RemoteAddress must therefore hold the administration service URL and not
                     // just a host name.
-                    TfsAdministration.AdministrationWebServiceSoapClient administrationWebServiceSoapClient = new TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", this.RemoteAddress);
-                    administrationWebServiceSoapClient.CancelRequest(this.HostId, this.ActiveRequest.RequestId, "Cancelled by TFS Request Manager");
+                    using (TfsAdministration.AdministrationWebServiceSoapClient administrationWebServiceSoapClient = new TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", this.RemoteAddress))
+                    {
+                        administrationWebServiceSoapClient.CancelRequest(this.HostId, this.ActiveRequest.RequestId, "Cancelled by TFS Request Manager");
+                    }
                     // The dialog closes only after the call returns. On any exception it stays
                     // open, so the administrator can read the error and try again.
                     base.Close();
