@@ -384,7 +384,7 @@ namespace TFSRequestManager
                 _pollingTimer.Tick += this.OnTimedEvent;
                 // The interval is 1000 ms, so each tick is one second and _currentIntervalValue
                 // counts seconds since the last poll.
-                _pollingTimer.Interval = DEFAULT_MAXIMUM_NOTIFICATIONS_LIST_SIZE;
+                _pollingTimer.Interval = 1000;
                 _pollingTimer.Enabled = true;
             }
             else
