@@ -696,12 +696,8 @@ namespace TFSRequestManager
 
                     TrayNotifyIcon.Visible = true;
 
-                    bool lockTaken = false;
-
-                    try
+                    lock (this._lastErrorAddedSyncLock)
                     {
-                        System.Threading.Monitor.Enter(this._lastErrorAddedSyncLock, ref lockTaken);
-
                         // Error balloons are limited to one per 60 seconds.
                         // _lastErrorAddedDateTime starts at DateTime.MinValue, so the first error
                         // always shows one.
@@ -711,11 +707,6 @@ namespace TFSRequestManager
 
                             this._lastErrorAddedDateTime = DateTime.Now;
                         }
-                    }
-                    finally
-                    {
-                        if (lockTaken)
-                            System.Threading.Monitor.Exit(this._lastErrorAddedSyncLock);
                     }
                 }
             }
