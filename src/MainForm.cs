@@ -282,7 +282,7 @@ namespace TFSRequestManager
 
 		private void SettingsButton_Click(object sender, EventArgs e)
 		{
-			string exePath = String.Format("{0}.config", Application.ExecutablePath);
+			string configPath = String.Format("{0}.config", Application.ExecutablePath);
 
 			using (Process p = new Process())
 			{
@@ -291,7 +291,7 @@ namespace TFSRequestManager
 				si.UseShellExecute = true;
 				si.WindowStyle = ProcessWindowStyle.Maximized;
 				si.FileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), "notepad.exe");
-				si.Arguments = exePath;
+				si.Arguments = configPath;
 				// The "runas" verb needs UseShellExecute and asks for elevation, so the config
 				// file beside the executable can be saved.
 				si.Verb = "runas";
@@ -455,25 +455,25 @@ namespace TFSRequestManager
                             // ExecutionTime is in milliseconds, and dividing by 1000 plots
                             // seconds. Average, Max and the statistics need a non-empty array,
                             // which the caller only supplies when at least one request exists.
-                            currentCalculatedExecutionTime = activeRequests.Average(sample => sample.ExecutionTime / 1000);
+                            currentCalculatedExecutionTime = activeRequests.Average(request => request.ExecutionTime / 1000);
                             break;
                         case ExecutionThresholdType.Median:
-                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(sample => sample.ExecutionTime / 1000).Median();
+                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(request => request.ExecutionTime / 1000).Median();
                             break;
                         case ExecutionThresholdType.StdDev:
-                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(sample => sample.ExecutionTime / 1000).StandardDeviation();
+                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(request => request.ExecutionTime / 1000).StandardDeviation();
                             break;
                         case ExecutionThresholdType.PStdDev:
-                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(sample => sample.ExecutionTime / 1000).StandardDeviationP();
+                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(request => request.ExecutionTime / 1000).StandardDeviationP();
                             break;
                         case ExecutionThresholdType.Variance:
-                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(sample => sample.ExecutionTime / 1000).Variance();
+                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(request => request.ExecutionTime / 1000).Variance();
                             break;
                         case ExecutionThresholdType.PVariance:
-                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(sample => sample.ExecutionTime / 1000).VarianceP();
+                            currentCalculatedExecutionTime = activeRequests.Select<ActiveRequest, double>(request => request.ExecutionTime / 1000).VarianceP();
                             break;
                         default:
-                            currentCalculatedExecutionTime = activeRequests.Max(sample => sample.ExecutionTime / 1000);
+                            currentCalculatedExecutionTime = activeRequests.Max(request => request.ExecutionTime / 1000);
                             break;
                     }
 
@@ -581,53 +581,53 @@ namespace TFSRequestManager
                 this.Text = string.Format(TITLE_TEMPLATE, tfsHostNames);
 
                 bool addedErrorNotification = false;
-                System.Collections.Generic.List<ActiveRequest> messages = new System.Collections.Generic.List<ActiveRequest>();
+                System.Collections.Generic.List<ActiveRequest> activeRequests = new System.Collections.Generic.List<ActiveRequest>();
 
                 foreach (string tfsUrl in tfsUrls)
                 {
                     using (proxy = new TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", tfsUrl))
                     {
-                        TfsAdministration.TeamFoundationServiceHostActivity[] activityLogPerHost = null;
+                        TfsAdministration.TeamFoundationServiceHostActivity[] hostActivities = null;
 
                         Guid[] hostIds = Utility.GetHostIdFromUri(Utility.GetTfsHostNameFromServiceUri(tfsUrl));
 
-                        activityLogPerHost = proxy.QueryActiveRequests(hostIds, true);
+                        hostActivities = proxy.QueryActiveRequests(hostIds, true);
 
-                        if (activityLogPerHost != null && activityLogPerHost.Length > 0)
+                        if (hostActivities != null && hostActivities.Length > 0)
                         {
-                            foreach (TfsAdministration.TeamFoundationServiceHostActivity activityLogPerInstance in activityLogPerHost)
+                            foreach (TfsAdministration.TeamFoundationServiceHostActivity hostActivity in hostActivities)
                             {
-                                if (activityLogPerInstance != null && activityLogPerInstance.ActiveRequests != null &&
-                                    activityLogPerInstance.ActiveRequests.Length > 0)
+                                if (hostActivity != null && hostActivity.ActiveRequests != null &&
+                                    hostActivity.ActiveRequests.Length > 0)
                                 {
-                                    foreach (TfsAdministration.TeamFoundationRequestInformation activityLog in
-                                        activityLogPerInstance.ActiveRequests)
+                                    foreach (TfsAdministration.TeamFoundationRequestInformation requestInformation in
+                                        hostActivity.ActiveRequests)
                                     {
                                         ActiveRequest activeRequest = new ActiveRequest()
                                         {
-                                            RequestId = activityLog.RequestId,
-                                            MethodName = activityLog.MethodName,
-                                            UserName = activityLog.UserName,
-                                            StartTime = activityLog.StartTime.ToLocalTime(),
-                                            ExecutionTime = activityLog.ExecutionTime,
-                                            QueuedTime = activityLog.QueuedTime,
-                                            Queued = activityLog.Queued,
-                                            RemoteComputer = activityLog.RemoteComputer,
-                                            RemotePort = activityLog.RemotePort,
-                                            HostId = activityLogPerInstance.Id,
-                                            ServerActivityName = activityLogPerInstance.Name,
-                                            ServerActivityStartTime = activityLogPerInstance.StartTime.ToLocalTime(),
-                                            ServerActivityStatus = activityLogPerInstance.Status,
-                                            ServerActivityStatusReason = activityLogPerInstance.StatusReason,
+                                            RequestId = requestInformation.RequestId,
+                                            MethodName = requestInformation.MethodName,
+                                            UserName = requestInformation.UserName,
+                                            StartTime = requestInformation.StartTime.ToLocalTime(),
+                                            ExecutionTime = requestInformation.ExecutionTime,
+                                            QueuedTime = requestInformation.QueuedTime,
+                                            Queued = requestInformation.Queued,
+                                            RemoteComputer = requestInformation.RemoteComputer,
+                                            RemotePort = requestInformation.RemotePort,
+                                            HostId = hostActivity.Id,
+                                            ServerActivityName = hostActivity.Name,
+                                            ServerActivityStartTime = hostActivity.StartTime.ToLocalTime(),
+                                            ServerActivityStatus = hostActivity.Status,
+                                            ServerActivityStatusReason = hostActivity.StatusReason,
                                             RemoteAddress = tfsUrl,
-                                            RequestInformation = activityLog
+                                            RequestInformation = requestInformation
                                         };
 
-                                        messages.Add(activeRequest);
+                                        activeRequests.Add(activeRequest);
 
                                         if (this.ShowNotificationsCheckBox.Checked &&
                                             this._executionThresholdInSeconds > 0 &&
-                                            activityLog.ExecutionTime > (_executionThresholdInSeconds * 1000)
+                                            requestInformation.ExecutionTime > (_executionThresholdInSeconds * 1000)
                                            )
                                         {
                                             this.AddActiveRequestNotification(activeRequest);
@@ -641,12 +641,12 @@ namespace TFSRequestManager
                     }
                 }
 
-                if (messages.Count > 0)
+                if (activeRequests.Count > 0)
                 {
                     TfsActiveRequestsDataGridView.AutoGenerateColumns = true;
 
                     // Longest-running requests come first.
-                    this.TfsAdministrationBindingSource.DataSource = messages.OrderByDescending(request => request.ExecutionTime).ToList();
+                    this.TfsAdministrationBindingSource.DataSource = activeRequests.OrderByDescending(request => request.ExecutionTime).ToList();
 
                     TfsActiveRequestsDataGridView.DataSource = this.TfsAdministrationBindingSource;
 
@@ -655,7 +655,7 @@ namespace TFSRequestManager
 
                     this.TfsActiveRequestsDataGridView.Columns["RequestInformation"].Visible = false;
 
-                    this.AddPerfSample(messages.ToArray());
+                    this.AddPerfSample(activeRequests.ToArray());
                 }
                 else
                 {
