@@ -169,11 +169,9 @@ namespace TFSRequestManager
             // RowIndex is -1 for a header double-click.
             if (e.RowIndex >= 0)
             {
-                Guid hostId = (Guid) this.TfsActiveRequestsDataGridView.Rows[e.RowIndex].Cells["HostId"].Value;
-
                 using (DetailsForm detailsForm = new DetailsForm())
                 {
-                    detailsForm.HostId = hostId;
+                    detailsForm.HostId = (Guid) this.TfsActiveRequestsDataGridView.Rows[e.RowIndex].Cells["HostId"].Value;
                     detailsForm.ServerActivityName = (string) this.TfsActiveRequestsDataGridView.Rows[e.RowIndex].Cells["ServerActivityName"].Value;
                     detailsForm.ServerActivityStartTime = (DateTime) this.TfsActiveRequestsDataGridView.Rows[e.RowIndex].Cells["ServerActivityStartTime"].Value;
                     detailsForm.ServerActivityStatus = (int) this.TfsActiveRequestsDataGridView.Rows[e.RowIndex].Cells["ServerActivityStatus"].Value;
@@ -504,9 +502,7 @@ namespace TFSRequestManager
             {
                 ExecutionThresholdType parsedValue;
 
-                bool parsed = Enum.TryParse(setting, true, out parsedValue);
-
-                if (parsed)
+                if (Enum.TryParse(setting, true, out parsedValue))
                 {
                     value = parsedValue;
                 }
@@ -560,15 +556,13 @@ namespace TFSRequestManager
 
                 TfsActiveRequestsDataGridView.Rows.Clear();
 
-                TfsAdministration.AdministrationWebServiceSoapClient proxy = null;
-
                 string[] tfsUrls = Utility.GetRemoteAddresses();
                 
                 // With no configured addresses, the default endpoint from the client configuration
                 // is the only server polled.
                 if (tfsUrls.Length == 0)
                 {
-                    using (proxy = new TfsAdministration.AdministrationWebServiceSoapClient())
+                    using (TfsAdministration.AdministrationWebServiceSoapClient proxy = new TfsAdministration.AdministrationWebServiceSoapClient())
                     {
                         tfsUrls = new[] { proxy.Endpoint.Address.Uri.AbsoluteUri };
                     }
@@ -585,13 +579,11 @@ namespace TFSRequestManager
 
                 foreach (string tfsUrl in tfsUrls)
                 {
-                    using (proxy = new TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", tfsUrl))
+                    using (TfsAdministration.AdministrationWebServiceSoapClient proxy = new TfsAdministration.AdministrationWebServiceSoapClient("AdministrationWebServiceSoap", tfsUrl))
                     {
-                        TfsAdministration.TeamFoundationServiceHostActivity[] hostActivities = null;
-
                         Guid[] hostIds = Utility.GetHostIdFromUri(Utility.GetTfsHostNameFromServiceUri(tfsUrl));
 
-                        hostActivities = proxy.QueryActiveRequests(hostIds, true);
+                        TfsAdministration.TeamFoundationServiceHostActivity[] hostActivities = proxy.QueryActiveRequests(hostIds, true);
 
                         if (hostActivities != null && hostActivities.Length > 0)
                         {
@@ -665,13 +657,13 @@ namespace TFSRequestManager
                 DateTime now = DateTime.Now;
                 this.RequestsStatusStrip.Items[0].Text = string.Format(LAST_UPDATED_TEMPLATE, now.ToLongDateString(), now.ToLongTimeString());
 
-                if ((addedErrorNotification))
+                if (addedErrorNotification)
                 {
                     this.notificationsToolStripSplitButton.Visible = true;
 
                     // The balloon only appears when the icon becomes visible. While it stays
                     // shown, new threshold hits only update the status strip button.
-                    if ((!TrayNotifyIcon.Visible))
+                    if (!TrayNotifyIcon.Visible)
                     {
                         TrayNotifyIcon.Visible = true;
 
@@ -684,7 +676,7 @@ namespace TFSRequestManager
                 // Errors go to a message box for manual refreshes, or when notifications are off.
                 // Otherwise they are added to the notification list so that timed polls never
                 // block on a dialog.
-                if ((isManualRefresh) || (!isManualRefresh && !ShowNotificationsCheckBox.Checked))
+                if (isManualRefresh || !ShowNotificationsCheckBox.Checked)
                 {
                     MessageBox.Show(String.Format("An error occurred while populating active requests:\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), "Error Populating Active Requests", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
