@@ -302,7 +302,7 @@ namespace TFSRequestManager
 						// This blocks the UI thread until the editor is closed.
 						p.WaitForExit();
 
-						MessageBox.Show("You must exit the application and launch it again for some modifications to the settings to take effect.", "Edit Settings", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+						MessageBox.Show("You must exit the application and launch it again for some modifications to the settings to take effect.", "Edit Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 						// Reload refreshes Settings.Default, but the interval, threshold and list size
 						// were copied into fields by InitializeForm and keep their old values until
