@@ -201,9 +201,9 @@ namespace TFSRequestManager
             {
                 // Hiding first keeps the empty dialog from appearing behind the message box.
                 // Closing afterwards means the caller never sees a form without a request.
-                base.Hide();
+                this.Hide();
                 MessageBox.Show("Invalid active request or request does not exist.");
-                base.Close();
+                this.Close();
             }
         }
         private void CancelRequestButton_Click(object sender, EventArgs e)
@@ -224,7 +224,7 @@ namespace TFSRequestManager
                     }
                     // The dialog closes only after the call returns. On any exception it stays
                     // open, so the administrator can read the error and try again.
-                    base.Close();
+                    this.Close();
                 }
                 catch (Exception ex)
                 {
@@ -239,7 +239,7 @@ namespace TFSRequestManager
         /// </summary>
         private void CloseButton_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
         /// <summary>
         /// AutoGenerateColumns makes one column per public property of the element type. The grid
@@ -267,7 +267,7 @@ namespace TFSRequestManager
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(DetailsForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DetailsForm));
             this.panel1 = new System.Windows.Forms.Panel();
             this.DetailsListView = new System.Windows.Forms.ListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
@@ -283,7 +283,7 @@ namespace TFSRequestManager
             ((System.ComponentModel.ISupportInitialize)(this.ParametersDataGridView)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ParametersBindingSource)).BeginInit();
             this.panel3.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.panel1.Controls.Add(this.DetailsListView);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(6, 6);
@@ -343,25 +343,25 @@ namespace TFSRequestManager
             this.CloseButton.Text = "Close";
             this.CloseButton.UseVisualStyleBackColor = true;
             this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-            base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.CloseButton;
-            base.ClientSize = new System.Drawing.Size(500, 606);
-            base.Controls.Add(this.panel3);
-            base.Controls.Add(this.panel2);
-            base.Controls.Add(this.panel1);
-            this.Icon = (System.Drawing.Icon)componentResourceManager.GetObject("$this.Icon");
-            base.Name = "DetailsForm";
+            this.ClientSize = new System.Drawing.Size(500, 606);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
+            this.Name = "DetailsForm";
             this.Padding = new System.Windows.Forms.Padding(6);
-            base.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Request Details";
-            base.Load += new System.EventHandler(this.DetailsForm_Load);
+            this.Load += new System.EventHandler(this.DetailsForm_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ParametersDataGridView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ParametersBindingSource)).EndInit();
             this.panel3.ResumeLayout(false);
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

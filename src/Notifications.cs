@@ -55,7 +55,7 @@ namespace TFSRequestManager
         }
         private void CloseButton_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
         protected override void Dispose(bool disposing)
         {
@@ -73,7 +73,7 @@ namespace TFSRequestManager
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.CloseButton = new System.Windows.Forms.Button();
             this.panel1.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.panel1.Controls.Add(this.CloseButton);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(6, 368);
@@ -104,19 +104,19 @@ namespace TFSRequestManager
             this.CloseButton.Text = "Close";
             this.CloseButton.UseVisualStyleBackColor = true;
             this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-            base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.CloseButton;
-            base.ClientSize = new System.Drawing.Size(600, 400);
-            base.Controls.Add(this.NotificationsListView);
-            base.Controls.Add(this.panel1);
-            base.Name = "Notifications";
+            this.ClientSize = new System.Drawing.Size(600, 400);
+            this.Controls.Add(this.NotificationsListView);
+            this.Controls.Add(this.panel1);
+            this.Name = "Notifications";
             this.Padding = new System.Windows.Forms.Padding(6);
-            base.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Notifications";
-            base.Load += new System.EventHandler(this.Notifications_Load);
+            this.Load += new System.EventHandler(this.Notifications_Load);
             this.panel1.ResumeLayout(false);
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
