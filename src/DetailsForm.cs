@@ -230,7 +230,7 @@ namespace TFSRequestManager
                 {
                     // The stack trace is shown along with the message, and the exception is not
                     // rethrown.
-                    MessageBox.Show(string.Format("An error occurred while cancelling this request:\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), "Error Cancelling Request", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(string.Format("An error occurred while cancelling this request:\r\n{0}\r\n{1}", ex.Message, ex.StackTrace), "Error Cancelling Request", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
