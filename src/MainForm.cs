@@ -1,6 +1,7 @@
 namespace TFSRequestManager
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel;
     using System.Diagnostics;
@@ -53,7 +54,7 @@ namespace TFSRequestManager
 
         private NameValueCollection _notifications = new NameValueCollection();
 
-        private System.Collections.Generic.List<PerfSample> _perfSamples = new System.Collections.Generic.List<PerfSample>();
+        private List<PerfSample> _perfSamples = new List<PerfSample>();
 
         private const string PLOT_MODE_FORMAT = "Plot Mode: {0}";
 
@@ -221,7 +222,7 @@ namespace TFSRequestManager
 
         private void copyToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Utility.CopyActiveRequestsToClipboard((System.Collections.Generic.IEnumerable<ActiveRequest>) this.TfsAdministrationBindingSource.DataSource);
+            Utility.CopyActiveRequestsToClipboard((IEnumerable<ActiveRequest>) this.TfsAdministrationBindingSource.DataSource);
         }
 
         private void showNotificationsToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -393,7 +394,7 @@ namespace TFSRequestManager
 
         private void InitializeChart()
         {
-            this._perfSamples = new System.Collections.Generic.List<PerfSample>();
+            this._perfSamples = new List<PerfSample>();
 
             // The loop is inclusive, so it seeds 301 zero samples numbered 0 to 300. This lets the
             // chart open with a full-width baseline.
@@ -575,7 +576,7 @@ namespace TFSRequestManager
                 this.Text = string.Format(TITLE_TEMPLATE, tfsHostNames);
 
                 bool addedErrorNotification = false;
-                System.Collections.Generic.List<ActiveRequest> activeRequests = new System.Collections.Generic.List<ActiveRequest>();
+                List<ActiveRequest> activeRequests = new List<ActiveRequest>();
 
                 foreach (string tfsUrl in tfsUrls)
                 {
